@@ -1,0 +1,8 @@
+namespace LORVARA.Gateway.ProtocolVerification.Parameters.Build
+{
+    internal enum BuildMessageItemAltId
+    {
+        none,
+        date
+    }
+}

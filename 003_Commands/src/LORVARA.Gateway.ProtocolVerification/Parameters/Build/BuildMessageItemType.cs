@@ -1,0 +1,12 @@
+namespace LORVARA.Gateway.ProtocolVerification.Parameters.Build
+{
+    internal enum BuildMessageItemType
+    {
+        field,
+        group,
+        table,
+        tablegroup,
+        dynatable,
+        hidden
+    }
+}

@@ -1,0 +1,12 @@
+namespace LORVARA.Gateway.ProtocolVerification.Parameters.Build
+{
+    internal enum BuildTypeForNodeToCheck
+    {
+        group,
+        groupWithAltIdDate,
+        field,
+        tablegroup,
+        table,
+        dynatable
+    }
+}

@@ -1,0 +1,5 @@
+namespace LORVARA.Gateway.ProtocolVerification.Parameters.Build
+{
+    internal enum PrePopFromSourceType { field, table }
+
+}

@@ -1,0 +1,9 @@
+namespace LORVARA.Gateway.ProtocolVerification.ProtocolXmlRules
+{
+    internal enum DescendantCheck
+    {
+        Undefined,
+        AllowedChildren,
+        AllowedDescendants
+    }
+}
