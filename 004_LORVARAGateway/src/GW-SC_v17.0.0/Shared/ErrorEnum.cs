@@ -10,6 +10,7 @@ namespace LORVARA.Gateway.SharedLogic.Constants
 	{
 		ErrorParsingEnum		= -999,
 		ErrorCodeNotSet			= -888888, //code has not been set.
+		Unknown					= -777777, //code is not defined in this enum.
 		NoError					= 0,
 		
 		

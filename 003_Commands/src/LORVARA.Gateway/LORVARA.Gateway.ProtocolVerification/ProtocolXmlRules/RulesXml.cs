@@ -3,7 +3,7 @@ namespace LORVARA.Gateway.ProtocolVerification.ProtocolXmlRules
     using System.Xml.Linq;
 
 
-    internal static class RulesXml
+    internal static partial class RulesXml
     {
         public static XDocument Rules = XDocument.Parse(@"
 <ProtocolXmlRules>

@@ -9,8 +9,6 @@ using System.Xml.XPath;
 using System.Xml.Xsl;
 using LORVARA.Gateway.SharedLogic.Constants;
 using LORVARA.Gateway.SharedLogic.Exceptions;
-using LORVARA.Gateway.SharedLogic.FilterFunctions;
-using LORVARA.Gateway.SharedLogic.Logging;
 using LORVARA.Gateway.SharedLogic.Xml;
 
 namespace LORVARA.Gateway.SharedLogic.DataEntryXmlCreation

@@ -298,7 +298,7 @@ namespace LORVARA.Gateway.ProtocolVerification.Parameters.ItemToCheck
 					if (IsDynamicId)
 					{
 						bmiType = BuildMessageItemType.group;
-						altId = (IsDateQuestion && IsGenericId ? BuildMessageItemAltId.question_date : BuildMessageItemAltId.none);
+						altId = (IsDateQuestion && IsGenericId ? BuildMessageItemAltId.date : BuildMessageItemAltId.none);
 					}
 					else
 					{
@@ -313,7 +313,7 @@ namespace LORVARA.Gateway.ProtocolVerification.Parameters.ItemToCheck
 					}
 					else
 					{
-						bmiType = IsBasicTable ? BuildMessageItemType.table : BuildMessageItemType.grid;
+						bmiType = IsBasicTable ? BuildMessageItemType.table : BuildMessageItemType.dynatable;
 					}
 				}
 
@@ -329,7 +329,7 @@ namespace LORVARA.Gateway.ProtocolVerification.Parameters.ItemToCheck
 
 		private IEnumerable<PrePopFromSource> FindPrePopFromSourceItem_ConsiderObjectOnly()
 		{
-			var questionType = IsAnyTableQuestion ? PrePopFromSourceType.table : PrePopFromSourceType.question;
+			var questionType = IsAnyTableQuestion ? PrePopFromSourceType.table : PrePopFromSourceType.field;
 			var ppfss = RulesDefinedNode != null && RulesDefinedNode.IsEntityRoot && !string.IsNullOrWhiteSpace(ObjectAttr) ? UserInputParameters.PrePopsFromSource.Where(o => o.Object.Equals(ObjectAttr) && o.Type.Equals(questionType)) : null;
 
 			return ppfss;
