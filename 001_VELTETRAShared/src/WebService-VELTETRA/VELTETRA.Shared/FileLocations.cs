@@ -85,7 +85,7 @@ namespace ZalreRo
         {
             get
             {
-                return $@"{MessageTypeFolder}\schema-{MessageTypeSchemaVersion}";
+                return $@"{MessageTypeFolder}\Schema-{MessageTypeSchemaVersion}";
             }
         }
         public XmlFileCache BuildXml

@@ -55,6 +55,7 @@ namespace VeltetraWeb
                     }
                     catch (System.Threading.ThreadAbortException)
                     {
+                        throw;
                     }
                     catch (Exception ex)
                     {
