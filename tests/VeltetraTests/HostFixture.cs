@@ -93,9 +93,10 @@ namespace VeltetraTests
             }
         }
 
+        /// <summary>An example file, or XML given inline, encoded as the pages post it.</summary>
         public string Example(string path)
         {
-            return Uri.EscapeDataString(File.ReadAllText(Path.Combine(RepositoryRoot, "examples", path)));
+            return Uri.EscapeDataString(path.StartsWith("<") ? path : File.ReadAllText(Path.Combine(RepositoryRoot, "examples", path)));
         }
 
         /// <summary>The values a browser posts for the page's form: hidden fields, text inputs, checked boxes, selected options and text areas.</summary>

@@ -1,5 +1,8 @@
+using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
+using LORVARA.Gateway.SharedLogic.Constants;
 using LORVARA.Gateway.SharedLogic.Exceptions;
 using LORVARA.Gateway.SharedLogic.MessageXmlCreation;
 using Xunit;
@@ -65,6 +68,14 @@ namespace VeltetraTests
 
             Assert.StartsWith("Internal schema validation errors count=1:", exception.Message);
             Assert.Contains("InvalidDatatype", exception.Message);
+        }
+
+        [Fact]
+        public void ErrorCodesNameOneErrorEach()
+        {
+            var codes = Enum.GetValues(typeof(ErrorEnum)).Cast<int>().ToList();
+
+            Assert.Equal(codes.Count, codes.Distinct().Count());
         }
     }
 }

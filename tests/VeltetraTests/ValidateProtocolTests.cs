@@ -145,6 +145,31 @@ namespace VeltetraTests
         }
 
         [Fact]
+        public void OtherAttributeRulesCompareTheOtherAttribute()
+        {
+            var tree = Validate(Original("<question type='text' id='surname' text='S' spellCheck='true' /><question type='text' id='forename' text='F' spellCheck='true' readonly='true' /><question type='text' id='postcode' text='P' no_chi='true' />"));
+
+            var missing = tree.XPathSelectElement("//Node[@Id='surname']//Attribute[@Name='spellCheck']/*[3]");
+            Assert.Equal("Pass", missing.Name.LocalName);
+            Assert.Equal("readonly is OK to be missing", (string)missing.Attribute("Description"));
+            Assert.Equal("readonly must equal false", (string)tree.XPathSelectElement("//Node[@Id='forename']//Attribute[@Name='spellCheck']/Warning").Attribute("Description"));
+            Assert.Equal("id must equal chi", (string)tree.XPathSelectElement("//Node[@Id='postcode']//Attribute[@Name='no_chi']/Fail").Attribute("Description"));
+        }
+
+        [Fact]
+        public void InputOptionsMayCarryFiltersAndActionsWithoutAValue()
+        {
+            var tree = Validate("<lorvaraGatewayProtocol schemaVersion='1.0' messageType='Referral' name='P' protocolVersion='1' messageSchemaVersion='1.0'><tab id='t' caption='T'>"
+                + "<dropDownInput id='drug'><caption>Drug</caption><option caption='None' /><option caption='Metformin' value='M'><filters><filterGroup scheme='BNF'><filter property='Code' comparison='pattern' value='^6' /></filterGroup></filters></option></dropDownInput>"
+                + "<radioButtonInput id='smoker'><caption>Smoker</caption><option caption='Yes' value='Y'><interActivityActions><actionSetVisible targetID='drug' /></interActivityActions></option></radioButtonInput>"
+                + "</tab></lorvaraGatewayProtocol>", "InteractiveForms", null, "1.0");
+
+            Assert.Empty(tree.XPathSelectElements("//Node[@Name='option']/Attributes//Fail"));
+            Assert.Equal(new[] { "Pass: Attribute exists" }, Results(tree, "//Node[@Name='filter']/Attributes/Required/*[@Name='value']"));
+            Assert.Equal(new[] { "Fail: Attribute not found" }, Results(tree, "//Node[@Name='actionSetVisible']/Attributes/Required/*[@Name='value']"));
+        }
+
+        [Fact]
         public void QuestionIdsMustBeInTheBuildFileAndUnique()
         {
             var tree = Validate(Original("<question type='text' id='surname' text='A' /><question type='text' id='surname' text='B' /><question type='dynaTable' id='meds' text='M'><column id='drug' text='Drug' /><column id='strength' text='Strength' /></question>"));

@@ -1,4 +1,5 @@
 using System.Collections.Specialized;
+using System.IO;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using Xunit;
@@ -41,12 +42,16 @@ namespace VeltetraTests
             return host.Post("ViewProtocolForm.aspx", values);
         }
 
-        string Ajax(string page, string mode)
+        string Ajax(string page, string mode, string stateField = null, string state = null)
         {
             var values = HostFixture.FormValues(page);
             values["reason"] = "Poor glycaemic control";
             values["observations___reading_1"] = "150/95";
             values["PostedVeltetraAjaxMode"] = mode;
+            if (stateField != null)
+            {
+                values[stateField + "_iaf_state"] = state;
+            }
             return host.Post("ViewProtocolForm.aspx", values);
         }
 
@@ -81,6 +86,7 @@ namespace VeltetraTests
         {
             Assert.Equal("[{\"selected\":\"Referral\",\"text\":\"Referral\",\"value\":\"Referral\"}]", host.Get("Default.aspx?mode=MessageTypes"));
             Assert.Equal("[{\"selected\":\"1.0\",\"text\":\"1.0\",\"value\":\"1.0\"}]", host.Get("Default.aspx?mode=FinalMessageSchemas&messageTypeName=Referral"));
+            Assert.Equal("Error: Invalid folder name", host.Get("Default.aspx?mode=FinalMessageSchemas&messageTypeName=..%5CSharedMessageTypes%5CReferral"));
         }
 
         [Fact]
@@ -123,26 +129,41 @@ namespace VeltetraTests
         }
 
         [Fact]
+        public void GpXmlFieldTakesTheMostRecentRecord()
+        {
+            var protocol = File.ReadAllText(Path.Combine(host.RepositoryRoot, "examples", "protocols", "referral-original.xml")).Replace("<question type=\"textArea\"",
+                "<question type=\"text\" id=\"lastdrug\" text=\"Last drug\" object=\"Medication\" property=\"Drug\"><filters type=\"Generic\"><filtergroup scheme=\"BNF\"><filter property=\"Code\" comparison=\"pattern\" value=\"^6\" /></filtergroup></filters></question><question type=\"textArea\"");
+            const string gpXml = "<GpRecord SchemaVersion=\"1.0\"><Medication><Item code=\"6.1.2.2\" scheme=\"BNF\" date=\"25-Jan-2024\" drug=\"Metformin\" />"
+                + "<Item code=\"6.1.2.1\" scheme=\"BNF\" date=\"15-Mar-2024\" drug=\"Gliclazide\" /><Item code=\"6.1.2.3\" scheme=\"BNF\" date=\"10-Feb-2024\" drug=\"Acarbose\" />"
+                + "<Item code=\"6.1.2.4\" scheme=\"BNF\" drug=\"Pioglitazone\" /></Medication></GpRecord>";
+
+            var values = HostFixture.FormValues(ViewProtocolForm(protocol, "Original", string.Empty, "GP XML", gpXml));
+
+            Assert.Equal("Gliclazide", values["lastdrug"]);
+        }
+
+        [Fact]
         public void ParkXmlHoldsTheTypedValues()
         {
-            var park = XDocument.Parse(Ajax(ViewProtocolForm("protocols/referral-original.xml", "Original", string.Empty, "GP XML", "gp/gp-record.xml"), "ParkXml"));
+            var park = XDocument.Parse(Ajax(ViewProtocolForm("protocols/referral-original.xml", "Original", string.Empty, "GP XML", "gp/gp-record.xml"), "ParkXml", "diabetic", "visible,block,true,false,on"));
 
             Assert.Equal("Poor glycaemic control", (string)park.XPathSelectElement("/prtobjcts/prtobjct[@id='reason']").Attribute("value"));
             Assert.Equal("Smith", (string)park.XPathSelectElement("/prtobjcts/prtobjct[@id='surname']").Attribute("value"));
             Assert.Equal("150/95", (string)park.XPathSelectElement("/prtobjcts/prtobjct[@id='observations']/row[@id='1']/column[@id='reading']").Attribute("value"));
             Assert.Equal("Original", (string)park.XPathSelectElement("/prtobjcts/hdnflds/hdnfld[@id='protocoltype']").Attribute("value"));
+            Assert.Equal("Yes", (string)park.XPathSelectElement("/prtobjcts/prtobjct[@id='diabetic']").Attribute("value"));
         }
 
         [Fact]
         public void MessageXmlPutsTheValuesWhereTheBuildFileMapsThem()
         {
-            var message = XDocument.Parse(Ajax(ViewProtocolForm("protocols/referral-interactiveforms.xml", "InteractiveForms", "1.0", "PMS XML", "pms/pms-patient.xml"), "MessageXml"));
+            var message = XDocument.Parse(Ajax(ViewProtocolForm("protocols/referral-interactiveforms.xml", "InteractiveForms", "1.0", "PMS XML", "pms/pms-patient.xml"), "MessageXml", "reason", "visible,block,true,false,Poor glycaemic control\r\nsince June"));
             XNamespace referral = "urn:veltetra:referral";
 
             Assert.Equal("Diabetes referral", (string)message.Root.Element(referral + "Header").Element(referral + "ProtocolName"));
             Assert.Equal("1.0", (string)message.Root.Element(referral + "Header").Element(referral + "SchemaVersion"));
             Assert.Equal("1955-11-20", (string)message.Root.Element(referral + "Patient").Element(referral + "DateOfBirth"));
-            Assert.Equal("Poor glycaemic control", (string)message.Root.Element(referral + "Clinical").Element(referral + "Reason"));
+            Assert.Equal("Poor glycaemic control\nsince June", (string)message.Root.Element(referral + "Clinical").Element(referral + "Reason"));
             Assert.Equal("Insulin glargine", (string)message.Root.Element(referral + "Medications").Element(referral + "Medication").Element(referral + "DrugName"));
             Assert.Null(message.Root.Element(referral + "Clinical").Element(referral + "Diabetic"));
         }

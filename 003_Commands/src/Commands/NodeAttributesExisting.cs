@@ -17,7 +17,7 @@ namespace LORVARA.Gateway.ProtocolVerification.Commands
 
         protected override List<CommandBase> CreateChildValidations()
         {
-            return this.NodeToCheck.AttributesToCheck == null ? null : this.NodeToCheck.AttributesToCheck.Select(o => new NodeAttributeExisting(this, NodeToCheck, o)).Cast<CommandBase>().ToList();
+            return this.NodeToCheck.AttributesToCheck == null ? new List<CommandBase>() : this.NodeToCheck.AttributesToCheck.Select(o => new NodeAttributeExisting(this, NodeToCheck, o)).Cast<CommandBase>().ToList();
         }
     }
 }

@@ -17,7 +17,7 @@ namespace LORVARA.Gateway.ProtocolVerification.Commands
 
         protected override List<CommandBase> CreateChildValidations()
         {
-            return this.NodeToCheck.ChildNodesToCheck == null ? null : this.NodeToCheck.ChildNodesToCheck.Select(o => new Node(this, o)).Cast<CommandBase>().ToList();
+            return this.NodeToCheck.ChildNodesToCheck == null ? new List<CommandBase>() : this.NodeToCheck.ChildNodesToCheck.Select(o => new Node(this, o)).Cast<CommandBase>().ToList();
         }
     }
 }

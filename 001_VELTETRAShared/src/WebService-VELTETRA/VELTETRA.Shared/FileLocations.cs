@@ -57,7 +57,7 @@ namespace ZalreRo
         {
             get
             {
-                return $@"{MessageTypesFolder}\{MessageTypeName}";
+                return $@"{MessageTypesFolder}\{FolderName(MessageTypeName)}";
             }
         }
         public string MessageTypeSchemaAllFolder
@@ -85,7 +85,7 @@ namespace ZalreRo
         {
             get
             {
-                return $@"{MessageTypeFolder}\Schema-{MessageTypeSchemaVersion}";
+                return $@"{MessageTypeFolder}\Schema-{FolderName(MessageTypeSchemaVersion)}";
             }
         }
         public XmlFileCache BuildXml
@@ -186,6 +186,15 @@ namespace ZalreRo
                 return string.IsNullOrWhiteSpace(ProtocolSchemaVersion) ? null
                     : XmlFileCache.GetFromCache($@"{SchemaFolder}\sciGatewayProtocol-v{ProtocolSchemaVersion.Replace('.', '-')}.xsd");
             }
+        }
+
+        static string FolderName(string name)
+        {
+            if (name != null && (name.IndexOfAny(new[] { '\\', '/' }) >= 0 || (name.Length > 0 && name.Trim('.', ' ').Length == 0)))
+            {
+                throw new Exception("Invalid folder name");
+            }
+            return name;
         }
     }
 }

@@ -12,6 +12,10 @@ namespace ZalreRo
 
         public static XmlFileCache GetFromCache(string filename)
         {
+            if (!System.IO.File.Exists(filename))
+            {
+                return GetFromFresh(filename);
+            }
             lock (Cache)
             {
                 if (!Cache.ContainsKey(filename))

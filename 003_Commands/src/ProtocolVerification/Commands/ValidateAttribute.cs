@@ -154,7 +154,7 @@ namespace LORVARA.Gateway.ProtocolVerification.Commands
             {
                 result = otherAttributeRequried ?
                     ValidationResult.CreateAndSet(validationMode.ResultType, validationMode.CheckType, $"{validationMode.OtherAttr.Key} must be present")
-                    : ValidationResult.CreateAndSet(validationMode.ResultType, validationMode.CheckType, $"{validationMode.OtherAttr.Key} is OK to be missing");
+                    : ValidationResult.CreateAndSet(ResultType.Pass, validationMode.CheckType, $"{validationMode.OtherAttr.Key} is OK to be missing");
             }
             else
             {

@@ -37,46 +37,61 @@ namespace LORVARA.Gateway.ProtocolVerification.Parameters
 
         public void ClearCaches()
         {
-            UserInputParameters.CacheBuildMessageItems.Clear();
+            lock (UserInputParameters.CacheBuildMessageItems)
+            {
+                UserInputParameters.CacheBuildMessageItems.Clear();
+            }
         }
 
         private IEnumerable<SchemaTypeMapper> GetSchemaTypeMappers(XDocument xml)
         {
             var xmlString = xml.ToString(SaveOptions.DisableFormatting);
-            if (!UserInputParameters.CacheSchemaTypeMappers.ContainsKey(xmlString))
+            lock (UserInputParameters.CacheSchemaTypeMappers)
             {
-                UserInputParameters.CacheSchemaTypeMappers[xmlString] = xml.Element("SchemaTypeMapperDocument").Elements("schematypes").Elements("schematype").Select(n => new SchemaTypeMapper(n));
+                if (!UserInputParameters.CacheSchemaTypeMappers.ContainsKey(xmlString))
+                {
+                    UserInputParameters.CacheSchemaTypeMappers[xmlString] = xml.Element("SchemaTypeMapperDocument").Elements("schematypes").Elements("schematype").Select(n => new SchemaTypeMapper(n));
+                }
+                return UserInputParameters.CacheSchemaTypeMappers[xmlString];
             }
-            return UserInputParameters.CacheSchemaTypeMappers[xmlString];
         }
 
         private IEnumerable<BuildMessageItem> GetBuildMessageItems(XDocument xml, IEnumerable<SchemaTypeMapper> schemaTypeMappers)
         {
             var xmlString = xml.ToString(SaveOptions.DisableFormatting);
-            if (!UserInputParameters.CacheBuildMessageItems.ContainsKey(xmlString))
+            lock (UserInputParameters.CacheBuildMessageItems)
             {
-                UserInputParameters.CacheBuildMessageItems[xmlString] = xml.Element("message").Elements("messageitem").Select(n => new BuildMessageItem(n, schemaTypeMappers)).ToList();
+                if (!UserInputParameters.CacheBuildMessageItems.ContainsKey(xmlString))
+                {
+                    UserInputParameters.CacheBuildMessageItems[xmlString] = xml.Element("message").Elements("messageitem").Select(n => new BuildMessageItem(n, schemaTypeMappers)).ToList();
+                }
+                return UserInputParameters.CacheBuildMessageItems[xmlString];
             }
-            return UserInputParameters.CacheBuildMessageItems[xmlString];
         }
 
         private IEnumerable<PrePopFromSource> GetPrePopFromSource(XDocument xml)
         {
             var xmlString = xml.ToString(SaveOptions.DisableFormatting);
-            if (!UserInputParameters.CachePrePopFromSource.ContainsKey(xmlString))
+            lock (UserInputParameters.CachePrePopFromSource)
             {
-                UserInputParameters.CachePrePopFromSource[xmlString] = xml.Element("questions").Elements("question").Select(n => new PrePopFromSource(n));
+                if (!UserInputParameters.CachePrePopFromSource.ContainsKey(xmlString))
+                {
+                    UserInputParameters.CachePrePopFromSource[xmlString] = xml.Element("questions").Elements("question").Select(n => new PrePopFromSource(n));
+                }
+                return UserInputParameters.CachePrePopFromSource[xmlString];
             }
-            return UserInputParameters.CachePrePopFromSource[xmlString];
         }
 
         private Rules GetRules(ProtocolType protocolType)
         {
-            if (!UserInputParameters.CacheRules.ContainsKey(protocolType))
+            lock (UserInputParameters.CacheRules)
             {
-                UserInputParameters.CacheRules[protocolType] = new Rules(protocolType);
+                if (!UserInputParameters.CacheRules.ContainsKey(protocolType))
+                {
+                    UserInputParameters.CacheRules[protocolType] = new Rules(protocolType);
+                }
+                return UserInputParameters.CacheRules[protocolType];
             }
-            return UserInputParameters.CacheRules[protocolType];
         }
     }
 }

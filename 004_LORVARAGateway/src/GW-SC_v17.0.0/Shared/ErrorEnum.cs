@@ -323,11 +323,11 @@ namespace LORVARA.Gateway.SharedLogic.Constants
 		UnexpectedErrorRetrievingMessageId					= 22300,
 		UnexpectedErrorRetrievingMessageTypeId				= 22301,
 
-        UnexpectedErrorGettingProtocolObject                = 22201,
-        UnexpectedErrorGettingProtocolVersionObject         = 22203,
-        UnexpectedErrorSavingProtocolVersion                = 22204,
-        UnexpectedErrorGettingProtocolHceObject             = 22205,
-        UnexpectedErrorSavingProtocolHce                    = 22206,
+        UnexpectedErrorGettingProtocolObject                = 22401,
+        UnexpectedErrorGettingProtocolVersionObject         = 22403,
+        UnexpectedErrorSavingProtocolVersion                = 22404,
+        UnexpectedErrorGettingProtocolHceObject             = 22405,
+        UnexpectedErrorSavingProtocolHce                    = 22406,
 
         UnexpectedErrorValidatingProtocolSpecifiedSchema	= 22209,
 

@@ -26,14 +26,20 @@ namespace LORVARA.Gateway.SharedLogic.Xml
         /// </summary>
         public static void ClearCache()
         {
-            XslCompiledTransformCache.Clear();
+            lock (XslCompiledTransformCache)
+            {
+                XslCompiledTransformCache.Clear();
+            }
         }
 
         public static XslCompiledTransform RetrieveCachedStylesheetTransform(string cacheKey)
         {
-            if (XslCompiledTransformCache.ContainsKey(cacheKey))
+            lock (XslCompiledTransformCache)
             {
-                return XslCompiledTransformCache[cacheKey];
+                if (XslCompiledTransformCache.ContainsKey(cacheKey))
+                {
+                    return XslCompiledTransformCache[cacheKey];
+                }
             }
 
             return null;
@@ -115,7 +121,8 @@ namespace LORVARA.Gateway.SharedLogic.Xml
         /// <returns>transformed XML string</returns>
         public static string TransformWithCache(IXPathNavigable source, IXPathNavigable transformNode, string cacheKey)
         {
-            if (!XslCompiledTransformCache.ContainsKey(cacheKey))
+            XslCompiledTransform cachedTransform = RetrieveCachedStylesheetTransform(cacheKey);
+            if (cachedTransform == null)
             {
                 try
                 {
@@ -124,6 +131,7 @@ namespace LORVARA.Gateway.SharedLogic.Xml
 
                     transform.Load(transformNode, new XsltSettings(true, true), resolver);
                     AddToXslCompiledTransformCache(cacheKey, transform);
+                    cachedTransform = transform;
                 }
                 catch (Exception)
                 {
@@ -131,7 +139,7 @@ namespace LORVARA.Gateway.SharedLogic.Xml
                 }
             }
 
-            return Transform(source, XslCompiledTransformCache[cacheKey]);
+            return Transform(source, cachedTransform);
         }
 
         /// <summary>
@@ -144,7 +152,8 @@ namespace LORVARA.Gateway.SharedLogic.Xml
         /// <returns>transformed XML string</returns>
         public static string TransformWithCache(IXPathNavigable source, string transformFilename, string cacheKey, XsltArgumentList argumentList)
         {
-            if (!XslCompiledTransformCache.ContainsKey(cacheKey))
+            XslCompiledTransform cachedTransform = RetrieveCachedStylesheetTransform(cacheKey);
+            if (cachedTransform == null)
             {
                 try
                 {
@@ -153,6 +162,7 @@ namespace LORVARA.Gateway.SharedLogic.Xml
 
                     transform.Load(transformFilename, new XsltSettings(true, true), resolver);
                     AddToXslCompiledTransformCache(cacheKey, transform);
+                    cachedTransform = transform;
                 }
                 catch (Exception)
                 {
@@ -160,7 +170,7 @@ namespace LORVARA.Gateway.SharedLogic.Xml
                 }
             }
 
-            return Transform(source, XslCompiledTransformCache[cacheKey], argumentList);
+            return Transform(source, cachedTransform, argumentList);
         }
 
         /// <summary>

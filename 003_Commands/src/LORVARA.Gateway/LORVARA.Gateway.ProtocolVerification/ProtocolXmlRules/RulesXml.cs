@@ -924,7 +924,7 @@ namespace LORVARA.Gateway.ProtocolVerification.ProtocolXmlRules
       <Attribute name=""height"" />
       <RequiredNodes resultType=""Fail"" >
         <DefinedNode name=""caption"" />
-        <DefinedNode name=""option"" entityFilter=""noRequiredValue"" />
+        <DefinedNode name=""option"" entityFilter=""requiredValue"" />
       </RequiredNodes>
       <OptionalNodes>
         <DefinedNode name=""helpText"" />
@@ -956,7 +956,7 @@ namespace LORVARA.Gateway.ProtocolVerification.ProtocolXmlRules
       </Attribute>
       <RequiredNodes resultType=""Fail"" >
         <DefinedNode name=""caption"" />
-        <DefinedNode name=""option"" entityFilter=""noRequiredValue"" />
+        <DefinedNode name=""option"" entityFilter=""requiredValue"" />
       </RequiredNodes>
       <OptionalNodes>
         <DefinedNode name=""helpText"" />

@@ -187,7 +187,7 @@ namespace LORVARA.Gateway.SharedLogic.DataEntryXmlCreation
             {
                 if (protocolObject.GetAttribute("type") == "check")
                 {
-                    var checkedValue = protocolObject.GetAttribute("checkedValue");
+                    var checkedValue = protocolObject.GetAttribute("checkedvalue");
                     value = checkedValue.Length > 0 ? checkedValue : "true";
                 }
                 protocolObject.SetAttribute("value", value);

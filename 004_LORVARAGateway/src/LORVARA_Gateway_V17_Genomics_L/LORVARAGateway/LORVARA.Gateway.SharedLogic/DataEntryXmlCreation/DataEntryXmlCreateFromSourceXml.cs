@@ -473,9 +473,10 @@ namespace LORVARA.Gateway.SharedLogic.DataEntryXmlCreation
                             patDetailsNode = nodePatInfo;
                         }
 
-                        if (DateTime.Parse(recordDateNode.InnerText) > DateTime.Parse(defaultDate))
+                        if (recordDateNode.InnerText.Length > 0 && (defaultDate.Length == 0 || DateTime.Parse(recordDateNode.InnerText) > DateTime.Parse(defaultDate)))
                         {
                             //Find more recent nodePatInfo
+                            defaultDate = recordDateNode.InnerText;
                             if (property.Length > 0)
                             {
                                 patDetails = nodePatInfo.SelectSingleNode("descendant::" + this.SourceNamespacePrefix + ":" + property, nsManager);

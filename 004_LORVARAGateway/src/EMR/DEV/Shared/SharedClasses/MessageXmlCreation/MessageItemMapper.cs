@@ -657,7 +657,7 @@ namespace LORVARA.Gateway.SharedLogic.MessageXmlCreation
                 XmlElement target = this.FindOrCreateTargetElement();
 
                 //Insert text
-                target.InnerText = this.ProtocolObjectValue.Replace("\r\n", string.Empty).Replace("\n", "\r\n"); //Re-code line breaks to single. (Some apps use single line breaks)
+                target.InnerText = this.ProtocolObjectValue.Replace("\r\n", "\n").Replace("\n", "\r\n"); //Re-code line breaks to single. (Some apps use single line breaks)
                 target.SetAttribute("questionId", this.ProtocolObjectId);
             }
 
