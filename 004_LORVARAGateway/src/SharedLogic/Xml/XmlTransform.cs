@@ -232,7 +232,7 @@ namespace LORVARA.Gateway.SharedLogic.Xml
         /// <param name="transform">the transform to add to the cache</param>
         private static void AddToXslCompiledTransformCache(string cacheKey, XslCompiledTransform transform)
         {
-            if (!((XslCompiledTransformCache.ContainsKey(cacheKey))))
+            if (RetrieveCachedStylesheetTransform(cacheKey) == null)
             {
                 lock (XslCompiledTransformCache)
                 {
