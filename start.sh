@@ -6,7 +6,7 @@ set -euo pipefail
 root=$(cd "$(dirname "$0")" && pwd)
 port=${1:-${VELTETRA_PORT:-8080}}
 fcgi_port=$((port + 1))
-web="$root/002_VeltetraWeb/src/VELTETRA/VeltetraWeb"
+web="$root/VeltetraWeb"
 if [ "${VELTETRA_NO_BUILD:-}" != 1 ]; then
     dotnet build "$root/VELTETRA.slnx" -nologo -v quiet
 fi
