@@ -52,14 +52,12 @@ namespace LORVARA.Gateway.ProtocolVerification
                                                                                 string expectedMessageTypeName, 
                                                                                 string interactiveFormsSchemaVersion)
         {
-            var files = new Dictionary<string, string>()
+            return new Dictionary<string, string>()
                                 {
                                     {"#messageSchemaVersion", expectedMessageSchemaVersion},
                                     {"#messageType", expectedMessageTypeName},
                                     {"#schemaVersion", interactiveFormsSchemaVersion}
                                 };
-
-            return files;
         }
 
 

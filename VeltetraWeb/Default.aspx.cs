@@ -149,10 +149,10 @@ namespace VeltetraWeb
                     OutputJsonResult(ConfigurationData.LoadPrePopulationMethods().Select(v => new HtmlSelectOptionElementResult(v)));
                     break;
                 case "ValidateProtocol":
-                    string prePopFilenameApplicationPart = string.IsNullOrWhiteSpace(PostedProtocolSchemaVersion)
+                    string schemaValidationFilename = string.IsNullOrWhiteSpace(PostedProtocolSchemaVersion)
                         ? null
                         : FileLocations.ProtocolSchemaXsd.Filename;
-                    OutputXmlResult(ValidateProtocol.Validate(PostedProtocolXml, FileLocations.BuildXml.XDocument, FileLocations.SchemaTypeMappersXml.XDocument, FileLocations.PrePopFromSourceXml.XDocument, FileLocations.PrePopFromRequestXml.XDocument, prePopFilenameApplicationPart, PostedProtocolType, PostedExpectedSchemaVersion, PostedExpectedMessageTypeName, PostedProtocolSchemaVersion));
+                    OutputXmlResult(ValidateProtocol.Validate(PostedProtocolXml, FileLocations.BuildXml.XDocument, FileLocations.SchemaTypeMappersXml.XDocument, FileLocations.PrePopFromSourceXml.XDocument, FileLocations.PrePopFromRequestXml.XDocument, schemaValidationFilename, PostedProtocolType, PostedExpectedSchemaVersion, PostedExpectedMessageTypeName, PostedProtocolSchemaVersion));
                     break;
                 default:
                     throw new Exception("Unknown ajax request mode");

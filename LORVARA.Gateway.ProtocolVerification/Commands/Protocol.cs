@@ -14,7 +14,7 @@ namespace LORVARA.Gateway.ProtocolVerification.Commands
         /// <param name="userInputParameters"></param>
         public Protocol(UserInputParameters userInputParameters) : base(userInputParameters)
         {
-            this.ValidationResult = this.ValidationResult = ValidationResult.Create(ValidationType.Protocol);
+            this.ValidationResult = ValidationResult.Create(ValidationType.Protocol);
         }
 
         protected override List<CommandBase> CreateChildValidations()

@@ -26,8 +26,7 @@ namespace LORVARA.Gateway.ProtocolVerification.Commands
             {
                 foreach (RulesAttributeNode attribNode in attribNodes)
                 {
-                    var validationModes = attribNode.ValidationModes;
-                    result.AddRange(ValidateAttributeProcess(userInputParameters, nodeToCheck, attributeToCheck, validationModes));
+                    result.AddRange(ValidateAttributeProcess(userInputParameters, nodeToCheck, attributeToCheck, attribNode.ValidationModes));
                 }
             }
 

@@ -44,7 +44,6 @@ namespace LORVARA.Gateway.SharedLogic.DataEntryXmlCreation
         public XmlDocument Create()
         {
             XmlDocument dataEntryXmlDoc = null;
-            string placeholder = string.Empty;
 
             try
             {
@@ -239,7 +238,7 @@ namespace LORVARA.Gateway.SharedLogic.DataEntryXmlCreation
             }
             catch (Exception ex)
             {
-                throw new GatewayException("Problem getting the count attribute from the generic filter for question. Details: " + ex.Message, ex, ErrorEnum.UnexpectedErrorGettingCountAttributeFromGenericFilter); ;
+                throw new GatewayException("Problem getting the count attribute from the generic filter for question. Details: " + ex.Message, ex, ErrorEnum.UnexpectedErrorGettingCountAttributeFromGenericFilter);
             }
 
             return count;

@@ -223,15 +223,13 @@ namespace LORVARA.Gateway.SharedLogic.DataEntryXmlCreation
             {
                 var currentRow = protocolObject.SelectSingleNode("row[@id=" + rowNumber + "]");
 
-                System.Xml.XmlNode clonedRow;
-                XmlElement clonedXmlRow;
+                XmlElement clonedColumn;
                 foreach (
                     XmlNode column in protocolObject.SelectNodes("column"))
                 {
-                    clonedRow = column.Clone();
-                    clonedXmlRow = (XmlElement)clonedRow;
-                    currentRow.AppendChild(clonedXmlRow);
-                    AddFormValueToTableColumn(clonedXmlRow, tableId, rowNumber, formValues);
+                    clonedColumn = (XmlElement)column.Clone();
+                    currentRow.AppendChild(clonedColumn);
+                    AddFormValueToTableColumn(clonedColumn, tableId, rowNumber, formValues);
                 }
             }
             RemoveExtraColumnsFromProtocolTable(protocolObject);
@@ -246,15 +244,13 @@ namespace LORVARA.Gateway.SharedLogic.DataEntryXmlCreation
                 var currentRow = protocolObject.OwnerDocument.CreateElement("row");
                 currentRow.SetAttribute("id", rowNumber.ToString());
 
-                System.Xml.XmlNode clonedRow;
-                XmlElement clonedXmlRow;
+                XmlElement clonedColumn;
                 foreach (
                     XmlNode column in protocolObject.SelectNodes("column"))
                 {
-                    clonedRow = column.Clone();
-                    clonedXmlRow = (XmlElement)clonedRow;
-                    currentRow.AppendChild(clonedXmlRow);
-                    AddFormValueToTableColumn(clonedXmlRow, tableId, rowNumber, formValues);
+                    clonedColumn = (XmlElement)column.Clone();
+                    currentRow.AppendChild(clonedColumn);
+                    AddFormValueToTableColumn(clonedColumn, tableId, rowNumber, formValues);
                 }
                 protocolObject.AppendChild(currentRow);
             }

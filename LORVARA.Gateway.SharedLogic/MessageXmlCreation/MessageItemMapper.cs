@@ -414,7 +414,7 @@ namespace LORVARA.Gateway.SharedLogic.MessageXmlCreation
             foreach (XmlElement valueElement in clonedSchemaType.SelectNodes("//value"))
             {
                 XmlElement parentElement = (XmlElement)valueElement.ParentNode;
-                ((XmlElement)valueElement.ParentNode).SetAttribute("questionId", this.ProtocolObjectId);
+                parentElement.SetAttribute("questionId", this.ProtocolObjectId);
                 parentElement.RemoveChild(valueElement);
 
                 string valueId = valueElement.GetAttribute("id");
@@ -483,7 +483,7 @@ namespace LORVARA.Gateway.SharedLogic.MessageXmlCreation
         private XmlElement CreateMessageNode(string nodeName)
         {
             string[] tokens = nodeName.Split(':');
-            string xmlNamespace = this.MessageXmlNamespaceManager.LookupNamespace((string)tokens[0]);
+            string xmlNamespace = this.MessageXmlNamespaceManager.LookupNamespace(tokens[0]);
             return this.MessageXml.CreateElement(nodeName, xmlNamespace);
         }
 
@@ -753,9 +753,8 @@ namespace LORVARA.Gateway.SharedLogic.MessageXmlCreation
 
         private XmlElement GetSchemaTypeElement()
         {
-            string schemaTypeClone = $"SchemaTypeMapperDocument/schematypes/schematype[@id='{this.BuildMessageNodeActionClone.GetAttribute("id")}']";
-            XmlElement schemaTypeMapperNode = (XmlElement)this.SchemaTypeMapperXml.SelectSingleNode(schemaTypeClone).Clone();
-            return schemaTypeMapperNode;
+            string xpath = $"SchemaTypeMapperDocument/schematypes/schematype[@id='{this.BuildMessageNodeActionClone.GetAttribute("id")}']";
+            return (XmlElement)this.SchemaTypeMapperXml.SelectSingleNode(xpath).Clone();
         }
 
         private XmlNode CreateGenericTableXml(XmlElement schemaTypeMapperElement)

@@ -67,10 +67,10 @@ namespace LORVARA.Gateway.SharedLogic.Xml
                 {
                     if (ns.Name.CompareTo("namespace") == 0)
                     {
-                        string prefix = ns.Attributes["id"].Value.ToString();
+                        string prefix = ns.Attributes["id"].Value;
                         if (!namespaceManager.HasNamespace(prefix))
                         {
-                            string nsUrl = ns.Attributes["name"].Value.ToString();
+                            string nsUrl = ns.Attributes["name"].Value;
                             namespaceManager.AddNamespace(prefix, nsUrl);
                         }
                     }

@@ -219,9 +219,8 @@ namespace LORVARA.Gateway.SharedLogic.Xml
             TextWriter writer = new StringWriter();
 
             transform.Transform(source, argumentList, writer);
-            string returnValue = writer.ToString();
 
-            return returnValue;
+            return writer.ToString();
         }
 
 

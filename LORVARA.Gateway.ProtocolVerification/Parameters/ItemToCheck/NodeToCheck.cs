@@ -330,16 +330,12 @@ namespace LORVARA.Gateway.ProtocolVerification.Parameters.ItemToCheck
 		private IEnumerable<PrePopFromSource> FindPrePopFromSourceItem_ConsiderObjectOnly()
 		{
 			var questionType = IsAnyTableQuestion ? PrePopFromSourceType.table : PrePopFromSourceType.field;
-			var ppfss = RulesDefinedNode != null && RulesDefinedNode.IsEntityRoot && !string.IsNullOrWhiteSpace(ObjectAttr) ? UserInputParameters.PrePopsFromSource.Where(o => o.Object.Equals(ObjectAttr) && o.Type.Equals(questionType)) : null;
-
-			return ppfss;
+			return RulesDefinedNode != null && RulesDefinedNode.IsEntityRoot && !string.IsNullOrWhiteSpace(ObjectAttr) ? UserInputParameters.PrePopsFromSource.Where(o => o.Object.Equals(ObjectAttr) && o.Type.Equals(questionType)) : null;
 		}
 
 		private PrePopFromSource FindPrePopFromSourceItem()
 		{
-			var ppfs = PrePopFromSourceItemConsiderObjectOnly == null ? null : PrePopFromSourceItemConsiderObjectOnly.FirstOrDefault(o => IsAnyTableQuestion || o.Properties != null && o.Properties.Count == 1 && o.Properties[0].Equals(PropertyAttr));
-
-			return ppfs;
+			return PrePopFromSourceItemConsiderObjectOnly == null ? null : PrePopFromSourceItemConsiderObjectOnly.FirstOrDefault(o => IsAnyTableQuestion || o.Properties != null && o.Properties.Count == 1 && o.Properties[0].Equals(PropertyAttr));
 		}
 	}
 }
