@@ -208,7 +208,7 @@ namespace VeltetraWeb
         
         private string ProtocolXmlToHtmlField()
         {
-            return string.Format("<xml id='protocolXML'>{0}</Xml>", ProtocolXmlInternalFormat.OuterXml);
+            return string.Format("<xml id='protocolXML'>{0}</Xml>", ProtocolXmlInternalFormat == null ? string.Empty : ProtocolXmlInternalFormat.OuterXml);
         }
 
         private string GenerateProtocolHtml()
@@ -217,7 +217,7 @@ namespace VeltetraWeb
             return protocolHtml
                 .Replace(@"<form name=""formRef""", @"<span id=""formRef""")
                 .Replace(@"<form id=""protocolInfo""", @"<span id=""protocolInfo""")
-                .Replace(@"/form", @"/span");
+                .Replace(@"</form>", @"</span>");
         }
 
         private XslCompiledTransform GetProtocolXsltTransform()

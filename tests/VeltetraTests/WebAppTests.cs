@@ -31,7 +31,7 @@ namespace VeltetraTests
         string ViewProtocolForm(string protocol, string protocolType, string protocolSchemaVersion, string prePopMethod = "No pre-population", string prePopXml = "", string previewStylesheet = "")
         {
             var values = HostFixture.FormValues(host.Get("ViewProtocolForm.aspx"));
-            values["PostedProtocolXml"] = host.Example(protocol);
+            values["PostedProtocolXml"] = protocol == string.Empty ? string.Empty : host.Example(protocol);
             values["PostedProtocolType"] = protocolType;
             values["PostedProtocolSchemaVersion"] = protocolSchemaVersion;
             values["PostedMessageTypeName"] = "Referral";
@@ -113,6 +113,15 @@ namespace VeltetraTests
             Assert.Contains("<select name=\"sex\">", page);
             Assert.Contains("<input type=\"checkbox\" name=\"diabetic\">", page);
             Assert.Contains("<input type=\"hidden\" name=\"medications_rowCount\" value=\"1\">", page);
+        }
+
+        [Fact]
+        public void ViewProtocolFormRendersAnEmptyProtocolAndKeepsTextOutsideFormTags()
+        {
+            var protocol = File.ReadAllText(Path.Combine(host.RepositoryRoot, "examples", "protocols", "referral-original.xml")).Replace("text=\"Surname\"", "text=\"Surname (see www.nhs.uk/forms)\"");
+
+            Assert.Contains("<label>Surname (see www.nhs.uk/forms)</label>", ViewProtocolForm(protocol, "Original", string.Empty));
+            Assert.Contains("<xml id='protocolXML'></Xml>", ViewProtocolForm(string.Empty, "Original", string.Empty));
         }
 
         [Theory]
